@@ -243,6 +243,12 @@ public class MenuPageHandler : MonoBehaviour
 	
 	private void MainMenuAnimation()
 	{
+		if(CheckForRatePopUp)
+		{
+			ratePopUpEnable();
+			return;
+		}
+
 		Invoke("InvokeAnimationAfterDelay",1.85f);
 		
 		_UIMenu.CallAllAnims();
@@ -268,6 +274,9 @@ public class MenuPageHandler : MonoBehaviour
 	
 	void Update()
 	{
+		if(Input.GetKeyDown(KeyCode.Escape))
+			OnButtonClick("UnityBackButton");
+
 		if(!GlobalVariables.mb_TouchEnabled)
 			return;
 
