@@ -261,6 +261,7 @@ public class MenuTests : IDisposable
 		Assert.False(Shown("PlayOn"));
 		MenuScene.Back();
 		MenuScene.Wait(0.6f);
+		Assert.Equal(ePAGESELECTED.Exit, menu.mSelectedPage);
 		MenuScene.Back();
 		MenuScene.Wait(0.6f);
 		Assert.Equal(ePAGESELECTED.Menu, menu.mSelectedPage);
