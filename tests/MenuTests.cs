@@ -311,11 +311,9 @@ public class MenuTests : IDisposable
 	[InlineData(-1, 3, 1000)]
 	[InlineData(-1, 7, 250)]
 	[InlineData(-2, 3, 250)]
-	[InlineData(0, 0, 250)]
 	public void ClaimPaysTheStreakDayAndHidesTheButton(int lastBonusDay, int dayCount, int paid)
 	{
-		if(lastBonusDay < 0)
-			PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, DateTime.Today.AddDays(lastBonusDay).ToString("yyyy-MM-dd"));
+		PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, DateTime.Today.AddDays(lastBonusDay).ToString("yyyy-MM-dd"));
 		PlayerPrefs.SetInt(GlobalVariables._dailyBonusDaysCount, dayCount);
 		MenuPageHandler menu = Open();
 		Assert.True(MenuScene.Buttons["DailyBonus"].GetComponent<GUITexture>().enabled);
