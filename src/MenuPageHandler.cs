@@ -125,8 +125,7 @@ public class MenuPageHandler : MonoBehaviour
 			lfTime=lfTime+3.0f;
 			
 			for (int i = 0; i < _WheelForTitleTractor.Length; i++) {
-				GameObject captureObj = _WheelForTitleTractor[i];
-				iTween.RotateBy(captureObj,iTween.Hash("amount",new Vector3(8.0f,0f,0f),
+				iTween.RotateBy(_WheelForTitleTractor[i],iTween.Hash("amount",new Vector3(8.0f,0f,0f),
 				                                       "time",lfTime,
 				                                       "easetype",iTween.EaseType.easeOutQuad));
 			}
@@ -1129,8 +1128,7 @@ public class MenuPageHandler : MonoBehaviour
 		                                             "time",2.0f,
 		                                             "easetype",iTween.EaseType.easeOutQuad));
 		for (int i = 0; i < _Wheels.Length; i++) {
-			GameObject captureObj = _Wheels[i];
-			iTween.RotateBy(captureObj,iTween.Hash("amount",new Vector3(3.0f,0f,0f),
+			iTween.RotateBy(_Wheels[i],iTween.Hash("amount",new Vector3(3.0f,0f,0f),
 			                                       "time",2.0f,
 			                                       "easetype",iTween.EaseType.easeOutQuad));
 			
@@ -1143,8 +1141,7 @@ public class MenuPageHandler : MonoBehaviour
 		                                             "time",2.0f,
 		                                             "easetype",iTween.EaseType.easeInQuad));
 		for (int i = 0; i < _Wheels.Length; i++) {
-			GameObject captureObj = _Wheels[i];
-			iTween.RotateBy(captureObj,iTween.Hash("amount",new Vector3(3.0f,0f,0f),
+			iTween.RotateBy(_Wheels[i],iTween.Hash("amount",new Vector3(3.0f,0f,0f),
 			                                       "time",2.0f,
 			                                       "easetype",iTween.EaseType.easeInQuad));
 			
